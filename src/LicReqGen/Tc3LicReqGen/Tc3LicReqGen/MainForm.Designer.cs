@@ -363,6 +363,7 @@ namespace Tc3LicReqGen
             this.dataGridViewTextBoxcolumn3,
             this.dataGridViewTextBoxcolumn4,
             this.dataGridViewTextBoxcolumn5});
+            this.selectedLicensesBindingSource.DataSource = typeof(Tc3LicReqGenLite.Model.Tc3License);
             this.dgwSelectedLicenses.DataSource = this.selectedLicensesBindingSource;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.LightGreen;
@@ -451,6 +452,7 @@ namespace Tc3LicReqGen
             this.column4,
             this.column5,
             this.column6});
+            this.licensesBindingSource.DataSource = typeof(Tc3LicReqGenLite.Model.Tc3License);
             this.dgwLicenses.DataSource = this.licensesBindingSource;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.Color.White;

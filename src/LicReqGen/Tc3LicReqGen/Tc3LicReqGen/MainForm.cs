@@ -598,8 +598,8 @@ namespace Tc3LicReqGen
 
                 if (selectedPath != null && selectedPath != string.Empty)
                 {
-                    info.RequestFile.Save(selectedPath + "\\" + info.FileName);
-                    WriteLogMessage(string.Format("Saved license request file at \"{0}\"", selectedPath + "\\" + info.FileName), LogMessageIcon.Info);
+                    info.RequestFile.Save(Path.Combine(selectedPath, info.FileName));
+                    WriteLogMessage(string.Format("Saved license request file at \"{0}\"", Path.Combine(selectedPath, info.FileName)), LogMessageIcon.Info);
                 }
 
                 EnableMainControls();

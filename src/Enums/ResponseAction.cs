@@ -1,0 +1,9 @@
+namespace Tc3LicReqGenLite.Enums
+{
+    public enum ResponseAction
+    {
+        RequestFileSave,
+        ActivateLicenses,
+        Message
+    }
+}

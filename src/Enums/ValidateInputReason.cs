@@ -1,0 +1,9 @@
+namespace Tc3LicReqGenLite.Enums
+{
+    public enum ValidateInputReason
+    {
+        SaveRequestFile,
+        SaveVolumeRequestFile,
+        OpenDlg_ActivateResponse
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Tc3LicReqGenLite.Event
+{
+    public class ValidationFinishedEventArgs : EventArgs
+    {
+    }
+}
