@@ -64,14 +64,14 @@ namespace Tc3LicReqGen
                     if (!SystemInfo.TwinCAT3_TcAdsDll_Exists())
                     {
                         System.Windows.Forms.MessageBox.Show("Missing TcAdsDll.dll!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Close();
+                        BeginInvoke(new MethodInvoker(Close)); // after Load: Mono can't show a form closed in Load
                         return;
                     }
                 }
                 catch
                 {
                     System.Windows.Forms.MessageBox.Show("Unexpected error!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    Close();
+                    BeginInvoke(new MethodInvoker(Close));
                     return;
                 }
 

@@ -1,0 +1,306 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Tc3LicReqGen;
+using Tc3LicReqGenLite.Enums;
+using Tc3LicReqGenLite.Helper;
+using Tc3LicReqGenLite.Model;
+using Xunit;
+
+namespace Tc3LicReqGenLite.Tests
+{
+    public class MainFormTests : ProgramTest
+    {
+        // a request or response file of the two licenses of the .tmc
+        private static string LicenseFile(string instances)
+        {
+            return "<TcLicenseInfo><LicenseInfo><SystemId Level=\"60\">{" + VolumeSystemId + "}</SystemId>" +
+                   "<PurchaseOrder>PO-8</PurchaseOrder><CustomOrder>C8</CustomOrder><CustomComment>note</CustomComment>" +
+                   "<License><LicenseId>" + MultiId + "</LicenseId><Name>TC3 OPC UA</Name><OrderNo>TF6100</OrderNo><Instances>" + instances + "</Instances></License>" +
+                   "<License><LicenseId>" + SingleId + "</LicenseId><Name>TC3 Modbus TCP</Name><OrderNo>TF6250</OrderNo></License>" +
+                   "</LicenseInfo></TcLicenseInfo>";
+        }
+
+        private static DataGridView Licenses(MainForm form)
+        {
+            return Field<DataGridView>(form, "dgwLicenses");
+        }
+
+        private static BindingSource Selected(MainForm form)
+        {
+            return Field<BindingSource>(form, "selectedLicensesBindingSource");
+        }
+
+        // ticks or unticks the check box of a row as a click does
+        private static void Tick(MainForm form, int row, bool check)
+        {
+            DataGridView grid = Licenses(form);
+            grid.CurrentCell = grid.Rows[row].Cells[0];
+            grid.CurrentCell.Value = check;
+        }
+
+        // Save License Request into a new folder chosen in the folder browser
+        private static string Save(MainForm form)
+        {
+            string folder = NewFolder();
+            OnDialog("Browse For Folder", dialog => Choose(dialog, folder));
+            Field<Button>(form, "btnSaveLicenseRequest").PerformClick();
+            return folder;
+        }
+
+        private static void Import(MainForm form, string menu, string title, string path)
+        {
+            OnDialog(title, dialog => Choose(dialog, path));
+            Menu(form, menu);
+        }
+
+        private static string Read(XmlDocument document, string path)
+        {
+            return document.SelectSingleNode("TcLicenseInfo/LicenseInfo/" + path).InnerText;
+        }
+
+        private static void AssertImported(MainForm form, string instances)
+        {
+            Assert.Equal(new[] { "PO-8", "60", VolumeSystemId.ToUpper(), "C8", "note" },
+                         new[] { "tbPurchaseOrder", "tbplatformId", "tbsystemId", "tbcustomerId", "tbCustomerComment" }.Select(name => Text(form, name)));
+            Assert.Equal(new[] { "TF6100 " + instances, "TF6250 -" }, Selected(form).Cast<Tc3License>().Select(l => l.OrderNo + " " + l.Instances));
+            Assert.All(Licenses(form).Rows.Cast<DataGridViewRow>(), row => Assert.Equal(Color.LightGreen, row.DefaultCellStyle.BackColor));
+        }
+
+        [Fact]
+        public void J1_StartShowsSystemDataAndTmcLicenses()
+        {
+            PutTmc("J1.tmc", Tmc);
+
+            MainForm form = Start();
+
+            Assert.Equal(SystemId.ToUpper(), Text(form, "tbsystemId"));
+            Assert.Equal("50", Text(form, "tbplatformId"));
+            Assert.Equal(VolumeSystemId.ToUpper(), Text(form, "tbVolumesystemId"));
+            Assert.Equal("7", Text(form, "tbVolumeNo"));
+
+            DataGridView grid = Licenses(form);
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal(new object[] { "0", "TF6100", "TC3 OPC UA" }, new[] { 1, 2, 3 }.Select(i => grid.Rows[0].Cells[i].Value));
+            Assert.Equal("-", grid.Rows[1].Cells[1].Value);
+            Assert.All(grid.Rows.Cast<DataGridViewRow>(), row => Assert.Equal(Color.Salmon, row.DefaultCellStyle.BackColor));
+            Assert.Contains(string.Format("TwinCAT3 location: \"{0}\".", TwinCat3Dir), Log(form));
+        }
+
+        [Fact]
+        public void J3_LoadSystemDataRereadsAndLogsFailure()
+        {
+            MainForm form = Start();
+
+            Environment.SetEnvironmentVariable("TC_PLATFORMID", "90");
+            Menu(form, "loadSystemDataToolStripMenuItem");
+            Assert.Equal("90", Text(form, "tbplatformId"));
+
+            Environment.SetEnvironmentVariable("TC_SYSTEMID", null);
+            Menu(form, "loadSystemDataToolStripMenuItem");
+            Assert.Equal("", Text(form, "tbsystemId"));
+            Assert.Equal("", Text(form, "tbplatformId"));
+            Assert.StartsWith("Reading sytem information from license server failed!", Log(form)[0]);
+        }
+
+        [Fact]
+        public void J4_LoadLicenseDataRereadsTmcFilesAndLogsBrokenOne()
+        {
+            MainForm form = Start();
+            Assert.Equal(0, Licenses(form).Rows.Count);
+
+            PutTmc("J4.tmc", Tmc);
+            PutTmc("J4broken.tmc", "<TcModuleClass><Licenses>");
+            Menu(form, "loadLicenseDataToolStripMenuItem");
+
+            Assert.Equal(2, Licenses(form).Rows.Count);
+            Assert.Contains(Log(form), message => message.EndsWith("J4broken.tmc\" was not parsed successfully."));
+        }
+
+        [Fact]
+        public void J5_TickingLicenseMovesItToSelectedLicenses()
+        {
+            PutTmc("J5.tmc", Tmc);
+            MainForm form = Start();
+            DataGridView grid = Licenses(form);
+
+            Tick(form, 0, true);
+            Assert.Equal(Color.LightGreen, grid.Rows[0].DefaultCellStyle.BackColor);
+            Assert.Equal(new[] { "TF6100" }, Selected(form).Cast<Tc3License>().Select(l => l.OrderNo));
+
+            Tick(form, 0, false);
+            Assert.Equal(Color.Salmon, grid.Rows[0].DefaultCellStyle.BackColor);
+            Assert.Equal(0, Selected(form).Count);
+
+            // Inst. is edited on entering it, only where a license can have several instances
+            grid.CurrentCell = grid.Rows[0].Cells[1];
+            Assert.True(grid.IsCurrentCellInEditMode);
+            grid.CurrentCell = grid.Rows[1].Cells[1];
+            Assert.False(grid.IsCurrentCellInEditMode);
+        }
+
+        [Fact]
+        public void J6_VolumeSystemIdShowsFieldsAndGoesIntoRequest()
+        {
+            MainForm form = Start();
+            CheckBox volume = Field<CheckBox>(form, "checkBoxVolumesystemId");
+
+            volume.Checked = true;
+            Assert.True(Field<Control>(form, "tbVolumeNo").Visible);
+
+            SetText(form, "tbPurchaseOrder", "4711");
+            XmlDocument request = new XmlDocument();
+            request.Load(Path.Combine(Save(form), "TLR_BI_4711.tclrq"));
+            Assert.Equal("{" + VolumeSystemId.ToUpper() + "}", Read(request, "SystemId"));
+
+            volume.Checked = false;
+            Assert.False(Field<Control>(form, "tbVolumeNo").Visible);
+        }
+
+        [Fact]
+        public void J7_SaveLicenseRequestWritesFileIntoChosenFolder()
+        {
+            PutTmc("J7.tmc", Tmc);
+            MainForm form = Start();
+            Tick(form, 0, true);
+            Licenses(form).Rows[0].Cells[1].Value = "3";
+            SetText(form, "tbPurchaseOrder", "4711");
+            SetText(form, "tbcustomerId", "C1");
+
+            XmlDocument request = new XmlDocument();
+            request.Load(Path.Combine(Save(form), "TLR_BI_4711_CI_C1.tclrq"));
+
+            Assert.Equal("{" + SystemId.ToUpper() + "}", Read(request, "SystemId"));
+            Assert.Equal("50", request.SelectSingleNode("TcLicenseInfo/LicenseInfo/SystemId/@Level").Value);
+            Assert.Equal(new[] { "4711", "C1" }, new[] { Read(request, "PurchaseOrder"), Read(request, "CustomOrder") });
+            Assert.Equal(new[] { MultiId + "3" }, request.SelectNodes("TcLicenseInfo/LicenseInfo/License").Cast<XmlNode>().Select(n => n["LicenseId"].InnerText + n["Instances"].InnerText));
+            Assert.True(Field<Control>(form, "menuStrip1").Enabled);
+        }
+
+        [Fact]
+        public void J7_EmptyPurchaseOrderLogsWarningAndWritesNothing()
+        {
+            MainForm form = Start();
+
+            // no folder browser is answered: one that opened would fail the test
+            Field<Button>(form, "btnSaveLicenseRequest").PerformClick();
+
+            Assert.Equal("TextBox \"Purchase Order\" must not be empty.", Log(form)[0]);
+            Assert.True(Field<Control>(form, "menuStrip1").Enabled);
+        }
+
+        [Fact]
+        public void J8_ImportRequestFileFillsFieldsAndTicksLicenses()
+        {
+            PutTmc("J8.tmc", Tmc);
+            MainForm form = Start();
+
+            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("J8.tclrq", LicenseFile("3")));
+
+            AssertImported(form, "3");
+            Assert.Equal("Importing license request file finished.", Log(form)[0]);
+        }
+
+        [Fact]
+        public void J8_BrokenRequestFileLogsFailureAndUnticksAll()
+        {
+            PutTmc("J8.tmc", Tmc);
+            MainForm form = Start();
+            Tick(form, 0, true);
+
+            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("J8.tclrq", "<TcLicenseInfo />"));
+
+            Assert.Equal("Importing license request file failed!", Log(form)[0]);
+            Assert.Equal(0, Selected(form).Count);
+            Assert.Equal(Color.Salmon, Licenses(form).Rows[0].DefaultCellStyle.BackColor);
+        }
+
+        [Fact]
+        public void J9_ImportResponseFileDividesInstancesByInstanceBase()
+        {
+            PutTmc("J9.tmc", Tmc);
+            MainForm form = Start();
+
+            Import(form, "importLicenseResponseFileToolStripMenuItem", "License response file import", NewFile("J9.tclrs", LicenseFile("6")));
+
+            AssertImported(form, "3");
+            Assert.Equal("Importing license response file finished!", Log(form)[0]);
+        }
+
+        [Fact]
+        public void J11_HelpAboutShowsProductAndVersion()
+        {
+            MainForm form = Start();
+            string[] shown = null;
+
+            OnDialog("About", dialog =>
+            {
+                shown = new[] { Text(dialog, "lblProductName"), Text(dialog, "lblVersion") };
+                Click(dialog, "OK");
+            });
+            Menu(form, "aboutToolStripMenuItem");
+
+            Assert.Equal(new[] { "TwinCAT 3 License Request Generator (Lite)", "Version 1.0.0.0" }, shown);
+            Assert.True(Field<Control>(form, "menuStrip1").Enabled);
+        }
+
+        [Fact]
+        public void J12_LogListsIconTimeAndTextNewestFirst()
+        {
+            Environment.SetEnvironmentVariable("TWINCAT3DIR", null);
+            MainForm form = Start();
+            ListView log = Field<ListView>(form, "LvLog");
+
+            ListViewItem newest = log.Items[0];
+            Assert.Equal("Failed to load TwinCAT3 location!", newest.SubItems[2].Text);
+            Assert.Equal((int)LogMessageIcon.Warning, newest.ImageIndex);
+            Assert.InRange(DateTime.Parse(newest.SubItems[1].Text), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.Equal("Reading sytem information from license server finished.", log.Items[log.Items.Count - 1].SubItems[2].Text);
+            Assert.Equal(log.Items.Cast<LogMessage>().Select(m => m.Sortid).OrderByDescending(id => id), log.Items.Cast<LogMessage>().Select(m => m.Sortid));
+        }
+
+        [Fact]
+        public void J2_StartWithoutTcAdsDllShowsMissingBoxAndCloses()
+        {
+            // the program's folder without libTcAdsDll.so, in an application domain of its own
+            string folder = NewFolder();
+            string bin = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+            foreach (string file in Directory.GetFiles(bin).Where(f => !f.EndsWith(".so")))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            }
+            AppDomain domain = AppDomain.CreateDomain("NoTcAdsDll", null, new AppDomainSetup { ApplicationBase = folder });
+
+            try
+            {
+                StartInDomain start = (StartInDomain)domain.CreateInstanceAndUnwrap(typeof(StartInDomain).Assembly.FullName, typeof(StartInDomain).FullName);
+                Assert.Equal(new[] { "False", "Missing TcAdsDll.dll!\nApplication will be closed!", "True" }, start.Run());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public class StartInDomain : MarshalByRefObject
+        {
+            // TcAdsDll found, the box shown, the window closed
+            public string[] Run()
+            {
+                string box = null;
+                OnDialog("TwinCAT3 License Generator", dialog =>
+                {
+                    box = Field<string>(dialog, "msgbox_text");
+                    Click(dialog, "OK");
+                });
+                MainForm form = new MainForm();
+                form.Show();
+                Application.DoEvents();
+                return new[] { SystemInfo.TwinCAT3_TcAdsDll_Exists().ToString(), box, form.IsDisposed.ToString() };
+            }
+        }
+    }
+}
