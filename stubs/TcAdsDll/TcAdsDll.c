@@ -104,6 +104,24 @@ static uint16_t SystemState(void)
     return ADSSTATE_RUN;
 }
 
+/* the license server answers on its own port, and only with an identity */
+static int32_t LicenseServer(const AmsAddr *addr)
+{
+    if (openPorts == 0)
+    {
+        return ADSERR_CLIENT_PORTNOTOPEN;
+    }
+    if (addr->port != AMSPORT_LICENSESERVER)
+    {
+        return addr->port == AMSPORT_SYSTEMSERVICE ? ADSERR_DEVICE_SRVNOTSUPP : ADSERR_TARGETPORT_NOTFOUND;
+    }
+    if (getenv("TC_SYSTEMID") == NULL)
+    {
+        return ADSERR_DEVICE_NOTREADY;
+    }
+    return ADSERR_NOERR;
+}
+
 int32_t AdsGetDllVersion(void)
 {
     return 0x0001; /* version 1, revision 0, build 0 */
@@ -142,19 +160,11 @@ int32_t AdsSyncReadReq(AmsAddr *addr, uint32_t indexGroup, uint32_t indexOffset,
 {
     uint8_t guid[16];
     const char *value;
-    int32_t err;
+    int32_t err = LicenseServer(addr);
 
-    if (openPorts == 0)
+    if (err != ADSERR_NOERR)
     {
-        return ADSERR_CLIENT_PORTNOTOPEN;
-    }
-    if (addr->port != AMSPORT_LICENSESERVER)
-    {
-        return addr->port == AMSPORT_SYSTEMSERVICE ? ADSERR_DEVICE_SRVNOTSUPP : ADSERR_TARGETPORT_NOTFOUND;
-    }
-    if (getenv("TC_SYSTEMID") == NULL)
-    {
-        return ADSERR_DEVICE_NOTREADY;
+        return err;
     }
     if (indexGroup != ADSIGRP_LICENSE_SYSTEMDATA)
     {
@@ -223,21 +233,14 @@ int32_t AdsSyncReadWriteReq(AmsAddr *addr, uint32_t indexGroup, uint32_t indexOf
                             uint32_t writeLength, void *writeData)
 {
     uint32_t state = LICENSESTATE_NOTVALID;
+    int32_t err = LicenseServer(addr);
 
     (void)indexOffset;
     (void)writeData;
 
-    if (openPorts == 0)
+    if (err != ADSERR_NOERR)
     {
-        return ADSERR_CLIENT_PORTNOTOPEN;
-    }
-    if (addr->port != AMSPORT_LICENSESERVER)
-    {
-        return addr->port == AMSPORT_SYSTEMSERVICE ? ADSERR_DEVICE_SRVNOTSUPP : ADSERR_TARGETPORT_NOTFOUND;
-    }
-    if (getenv("TC_SYSTEMID") == NULL)
-    {
-        return ADSERR_DEVICE_NOTREADY;
+        return err;
     }
     if (indexGroup != ADSIGRP_LICENSE_STATE)
     {
