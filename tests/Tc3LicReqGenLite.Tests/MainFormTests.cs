@@ -133,7 +133,7 @@ namespace Tc3LicReqGenLite.Tests
 
             Tick(form, 0, false);
             Assert.Equal(Color.Salmon, grid.Rows[0].DefaultCellStyle.BackColor);
-            Assert.Equal(0, Selected(form).Count);
+            Assert.Empty(Selected(form));
 
             // Inst. is edited on entering it, only where a license can have several instances
             grid.CurrentCell = grid.Rows[0].Cells[1];
@@ -214,7 +214,7 @@ namespace Tc3LicReqGenLite.Tests
             Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("J8.tclrq", "<TcLicenseInfo />"));
 
             Assert.Equal("Importing license request file failed!", Log(form)[0]);
-            Assert.Equal(0, Selected(form).Count);
+            Assert.Empty(Selected(form));
             Assert.Equal(Color.Salmon, Licenses(form).Rows[0].DefaultCellStyle.BackColor);
         }
 
