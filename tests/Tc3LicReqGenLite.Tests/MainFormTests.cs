@@ -156,6 +156,11 @@ namespace Tc3LicReqGenLite.Tests
             request.Load(Path.Combine(Save(form), "TLR_BI_4711.tclrq"));
             Assert.Equal("{" + VolumeSystemId.ToUpper() + "}", Read(request, "SystemId"));
 
+            // an empty Volume System ID logs a warning and writes nothing
+            SetText(form, "tbVolumesystemId", "");
+            Field<Button>(form, "btnSaveLicenseRequest").PerformClick();
+            Assert.Equal("TextBox \"Volume System ID\" must not be empty.", Log(form)[0]);
+
             volume.Checked = false;
             Assert.False(Field<Control>(form, "tbVolumeNo").Visible);
         }

@@ -909,9 +909,9 @@ namespace Tc3LicReqGen
 
                     case ValidateInputReason.SaveVolumeRequestFile:
                         {
-                            if (tbsystemId.Text == string.Empty)
+                            if (tbVolumesystemId.Text == string.Empty)
                             {
-                                WriteLogMessage("TextBox \"System ID\" must not be empty.", LogMessageIcon.Warning);
+                                WriteLogMessage("TextBox \"Volume System ID\" must not be empty.", LogMessageIcon.Warning);
                                 res = false;
                             }
 
