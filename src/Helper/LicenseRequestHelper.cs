@@ -319,7 +319,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseRequestXml = document;
         }
 
-        public static void BuildVolumeIdBrandingCommandReqXml(string volumesystemId, string volumeNumber, string systemId, string platformId, out XmlDocument licenseRequestXml)
+        public static void BuildVolumeIdBrandingCommandReqXml(string volumeSystemId, string volumeNumber, string systemId, string platformId, out XmlDocument licenseRequestXml)
         {
             licenseRequestXml = null;
 

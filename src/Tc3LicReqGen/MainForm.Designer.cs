@@ -39,22 +39,22 @@ namespace Tc3LicReqGen
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.btnActivateLicenseResponse = new System.Windows.Forms.Button();
             this.btnSaveLicenseRequest = new System.Windows.Forms.Button();
-            this.tbVolumesystemId = new System.Windows.Forms.TextBox();
+            this.tbVolumeSystemId = new System.Windows.Forms.TextBox();
             this.lblVolid = new System.Windows.Forms.Label();
             this.lblVolumeNo = new System.Windows.Forms.Label();
             this.tbVolumeNo = new System.Windows.Forms.TextBox();
-            this.checkBoxVolumesystemId = new System.Windows.Forms.CheckBox();
-            this.tbsystemId = new System.Windows.Forms.TextBox();
+            this.checkBoxVolumeSystemId = new System.Windows.Forms.CheckBox();
+            this.tbSystemId = new System.Windows.Forms.TextBox();
             this.tbPurchaseOrder = new System.Windows.Forms.TextBox();
-            this.tbplatformId = new System.Windows.Forms.TextBox();
-            this.lblplatformId = new System.Windows.Forms.Label();
+            this.tbPlatformId = new System.Windows.Forms.TextBox();
+            this.lblPlatformId = new System.Windows.Forms.Label();
             this.lblTcLicid = new System.Windows.Forms.Label();
-            this.lblsystemId = new System.Windows.Forms.Label();
+            this.lblSystemId = new System.Windows.Forms.Label();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.label4 = new System.Windows.Forms.Label();
             this.tbCustomerComment = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
-            this.tbcustomerId = new System.Windows.Forms.TextBox();
+            this.tbCustomerId = new System.Windows.Forms.TextBox();
             this.dgwSelectedLicenses = new System.Windows.Forms.DataGridView();
             this.dataGridViewTextBoxcolumn2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dataGridViewTextBoxcolumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -158,17 +158,17 @@ namespace Tc3LicReqGen
             // 
             this.tabPage1.Controls.Add(this.btnActivateLicenseResponse);
             this.tabPage1.Controls.Add(this.btnSaveLicenseRequest);
-            this.tabPage1.Controls.Add(this.tbVolumesystemId);
+            this.tabPage1.Controls.Add(this.tbVolumeSystemId);
             this.tabPage1.Controls.Add(this.lblVolid);
             this.tabPage1.Controls.Add(this.lblVolumeNo);
             this.tabPage1.Controls.Add(this.tbVolumeNo);
-            this.tabPage1.Controls.Add(this.checkBoxVolumesystemId);
-            this.tabPage1.Controls.Add(this.tbsystemId);
+            this.tabPage1.Controls.Add(this.checkBoxVolumeSystemId);
+            this.tabPage1.Controls.Add(this.tbSystemId);
             this.tabPage1.Controls.Add(this.tbPurchaseOrder);
-            this.tabPage1.Controls.Add(this.tbplatformId);
-            this.tabPage1.Controls.Add(this.lblplatformId);
+            this.tabPage1.Controls.Add(this.tbPlatformId);
+            this.tabPage1.Controls.Add(this.lblPlatformId);
             this.tabPage1.Controls.Add(this.lblTcLicid);
-            this.tabPage1.Controls.Add(this.lblsystemId);
+            this.tabPage1.Controls.Add(this.lblSystemId);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
@@ -197,14 +197,14 @@ namespace Tc3LicReqGen
             this.btnSaveLicenseRequest.UseVisualStyleBackColor = true;
             this.btnSaveLicenseRequest.Click += new System.EventHandler(this.btnSaveLicenseRequest_Click);
             // 
-            // tbVolumesystemId
+            // tbVolumeSystemId
             // 
-            this.tbVolumesystemId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.tbVolumesystemId.Location = new System.Drawing.Point(278, 22);
-            this.tbVolumesystemId.Name = "tbVolumesystemId";
-            this.tbVolumesystemId.Size = new System.Drawing.Size(230, 20);
-            this.tbVolumesystemId.TabIndex = 35;
-            this.tbVolumesystemId.Visible = false;
+            this.tbVolumeSystemId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.tbVolumeSystemId.Location = new System.Drawing.Point(278, 22);
+            this.tbVolumeSystemId.Name = "tbVolumeSystemId";
+            this.tbVolumeSystemId.Size = new System.Drawing.Size(230, 20);
+            this.tbVolumeSystemId.TabIndex = 35;
+            this.tbVolumeSystemId.Visible = false;
             // 
             // lblVolid
             // 
@@ -235,24 +235,24 @@ namespace Tc3LicReqGen
             this.tbVolumeNo.TabIndex = 33;
             this.tbVolumeNo.Visible = false;
             // 
-            // checkBoxVolumesystemId
+            // checkBoxVolumeSystemId
             // 
-            this.checkBoxVolumesystemId.AutoSize = true;
-            this.checkBoxVolumesystemId.Location = new System.Drawing.Point(6, 48);
-            this.checkBoxVolumesystemId.Name = "checkBoxVolumesystemId";
-            this.checkBoxVolumesystemId.Size = new System.Drawing.Size(112, 17);
-            this.checkBoxVolumesystemId.TabIndex = 24;
-            this.checkBoxVolumesystemId.Text = "Volume System ID";
-            this.checkBoxVolumesystemId.UseVisualStyleBackColor = true;
-            this.checkBoxVolumesystemId.CheckedChanged += new System.EventHandler(this.checkBoxVolumesystemId_CheckedChanged);
+            this.checkBoxVolumeSystemId.AutoSize = true;
+            this.checkBoxVolumeSystemId.Location = new System.Drawing.Point(6, 48);
+            this.checkBoxVolumeSystemId.Name = "checkBoxVolumeSystemId";
+            this.checkBoxVolumeSystemId.Size = new System.Drawing.Size(112, 17);
+            this.checkBoxVolumeSystemId.TabIndex = 24;
+            this.checkBoxVolumeSystemId.Text = "Volume System ID";
+            this.checkBoxVolumeSystemId.UseVisualStyleBackColor = true;
+            this.checkBoxVolumeSystemId.CheckedChanged += new System.EventHandler(this.checkBoxVolumeSystemId_CheckedChanged);
             // 
-            // tbsystemId
+            // tbSystemId
             // 
-            this.tbsystemId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.tbsystemId.Location = new System.Drawing.Point(6, 22);
-            this.tbsystemId.Name = "tbsystemId";
-            this.tbsystemId.Size = new System.Drawing.Size(230, 20);
-            this.tbsystemId.TabIndex = 18;
+            this.tbSystemId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.tbSystemId.Location = new System.Drawing.Point(6, 22);
+            this.tbSystemId.Name = "tbSystemId";
+            this.tbSystemId.Size = new System.Drawing.Size(230, 20);
+            this.tbSystemId.TabIndex = 18;
             // 
             // tbPurchaseOrder
             // 
@@ -262,22 +262,22 @@ namespace Tc3LicReqGen
             this.tbPurchaseOrder.Size = new System.Drawing.Size(153, 20);
             this.tbPurchaseOrder.TabIndex = 20;
             // 
-            // tbplatformId
+            // tbPlatformId
             // 
-            this.tbplatformId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.tbplatformId.Location = new System.Drawing.Point(242, 22);
-            this.tbplatformId.Name = "tbplatformId";
-            this.tbplatformId.Size = new System.Drawing.Size(28, 20);
-            this.tbplatformId.TabIndex = 19;
+            this.tbPlatformId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.tbPlatformId.Location = new System.Drawing.Point(242, 22);
+            this.tbPlatformId.Name = "tbPlatformId";
+            this.tbPlatformId.Size = new System.Drawing.Size(28, 20);
+            this.tbPlatformId.TabIndex = 19;
             // 
-            // lblplatformId
+            // lblPlatformId
             // 
-            this.lblplatformId.AutoSize = true;
-            this.lblplatformId.Location = new System.Drawing.Point(239, 6);
-            this.lblplatformId.Name = "lblplatformId";
-            this.lblplatformId.Size = new System.Drawing.Size(33, 13);
-            this.lblplatformId.TabIndex = 22;
-            this.lblplatformId.Text = "Level";
+            this.lblPlatformId.AutoSize = true;
+            this.lblPlatformId.Location = new System.Drawing.Point(239, 6);
+            this.lblPlatformId.Name = "lblPlatformId";
+            this.lblPlatformId.Size = new System.Drawing.Size(33, 13);
+            this.lblPlatformId.TabIndex = 22;
+            this.lblPlatformId.Text = "Level";
             // 
             // lblTcLicid
             // 
@@ -288,21 +288,21 @@ namespace Tc3LicReqGen
             this.lblTcLicid.TabIndex = 23;
             this.lblTcLicid.Text = "Purchase Order";
             // 
-            // lblsystemId
+            // lblSystemId
             // 
-            this.lblsystemId.AutoSize = true;
-            this.lblsystemId.Location = new System.Drawing.Point(3, 6);
-            this.lblsystemId.Name = "lblsystemId";
-            this.lblsystemId.Size = new System.Drawing.Size(55, 13);
-            this.lblsystemId.TabIndex = 21;
-            this.lblsystemId.Text = "System ID";
+            this.lblSystemId.AutoSize = true;
+            this.lblSystemId.Location = new System.Drawing.Point(3, 6);
+            this.lblSystemId.Name = "lblSystemId";
+            this.lblSystemId.Size = new System.Drawing.Size(55, 13);
+            this.lblSystemId.TabIndex = 21;
+            this.lblSystemId.Text = "System ID";
             // 
             // tabPage2
             // 
             this.tabPage2.Controls.Add(this.label4);
             this.tabPage2.Controls.Add(this.tbCustomerComment);
             this.tabPage2.Controls.Add(this.label3);
-            this.tabPage2.Controls.Add(this.tbcustomerId);
+            this.tabPage2.Controls.Add(this.tbCustomerId);
             this.tabPage2.Location = new System.Drawing.Point(4, 22);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
@@ -338,13 +338,13 @@ namespace Tc3LicReqGen
             this.label3.TabIndex = 1;
             this.label3.Text = "Customer ID";
             // 
-            // tbcustomerId
+            // tbCustomerId
             // 
-            this.tbcustomerId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.tbcustomerId.Location = new System.Drawing.Point(6, 23);
-            this.tbcustomerId.Name = "tbcustomerId";
-            this.tbcustomerId.Size = new System.Drawing.Size(230, 20);
-            this.tbcustomerId.TabIndex = 0;
+            this.tbCustomerId.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.tbCustomerId.Location = new System.Drawing.Point(6, 23);
+            this.tbCustomerId.Name = "tbCustomerId";
+            this.tbCustomerId.Size = new System.Drawing.Size(230, 20);
+            this.tbCustomerId.TabIndex = 0;
             // 
             // dgwSelectedLicenses
             // 
@@ -685,11 +685,11 @@ namespace Tc3LicReqGen
         #endregion
 
         private System.Windows.Forms.SplitContainer splitContainer1;
-        private System.Windows.Forms.Label lblsystemId;
+        private System.Windows.Forms.Label lblSystemId;
         private System.Windows.Forms.Label lblTcLicid;
-        private System.Windows.Forms.TextBox tbsystemId;
-        private System.Windows.Forms.Label lblplatformId;
-        private System.Windows.Forms.TextBox tbplatformId;
+        private System.Windows.Forms.TextBox tbSystemId;
+        private System.Windows.Forms.Label lblPlatformId;
+        private System.Windows.Forms.TextBox tbPlatformId;
         private System.Windows.Forms.TextBox tbPurchaseOrder;
         private System.Windows.Forms.ListView LvLog;
         private System.Windows.Forms.ColumnHeader columnHeader2;
@@ -717,13 +717,13 @@ namespace Tc3LicReqGen
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox tbCustomerComment;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.TextBox tbcustomerId;
-        private System.Windows.Forms.CheckBox checkBoxVolumesystemId;
+        private System.Windows.Forms.TextBox tbCustomerId;
+        private System.Windows.Forms.CheckBox checkBoxVolumeSystemId;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label lblVolumeNo;
         private System.Windows.Forms.TextBox tbVolumeNo;
-        private System.Windows.Forms.TextBox tbVolumesystemId;
+        private System.Windows.Forms.TextBox tbVolumeSystemId;
         private System.Windows.Forms.Label lblVolid;
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxcolumn2;
         private System.Windows.Forms.DataGridViewTextBoxColumn dataGridViewTextBoxcolumn1;

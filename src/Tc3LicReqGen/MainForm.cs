@@ -141,12 +141,12 @@ namespace Tc3LicReqGen
 
             #endregion
 
-            #region checkBoxVolumesystemId
+            #region checkBoxVolumeSystemId
 
-            private void checkBoxVolumesystemId_CheckedChanged(object sender, EventArgs e)
+            private void checkBoxVolumeSystemId_CheckedChanged(object sender, EventArgs e)
             {
-                if (checkBoxVolumesystemId.Checked) ShowVolumesystemIdControls();
-                else HideVolumesystemIdControls();
+                if (checkBoxVolumeSystemId.Checked) ShowVolumeSystemIdControls();
+                else HideVolumeSystemIdControls();
             }
 
             #endregion
@@ -219,7 +219,7 @@ namespace Tc3LicReqGen
             {
                 DisableMainControls();
 
-                if (!checkBoxVolumesystemId.Checked) // legacy
+                if (!checkBoxVolumeSystemId.Checked) // legacy
                 {
                     if (ValidateInput(ValidateInputReason.SaveRequestFile))
                     {
@@ -229,15 +229,15 @@ namespace Tc3LicReqGen
 
                             LicenseRequestHelper.BuildLicenseReqXml(GetCheckedTc3LicenseObjects(),
                                                                     tbPurchaseOrder.Text,
-                                                                    tbplatformId.Text,
-                                                                    tbsystemId.Text, 
-                                                                    tbcustomerId.Text,
+                                                                    tbPlatformId.Text,
+                                                                    tbSystemId.Text, 
+                                                                    tbCustomerId.Text,
                                                                     tbCustomerComment.Text,
                                                                     out xmlReqFile);
                             RequestFileSaveInfo info = null;
 
-                            if (tbcustomerId.Text != null && tbcustomerId.Text != string.Empty)
-                                info = new RequestFileSaveInfo(string.Format("{0}_{1}_CI_{2}.tclrq", "TLR_BI", tbPurchaseOrder.Text, tbcustomerId.Text), xmlReqFile);
+                            if (tbCustomerId.Text != null && tbCustomerId.Text != string.Empty)
+                                info = new RequestFileSaveInfo(string.Format("{0}_{1}_CI_{2}.tclrq", "TLR_BI", tbPurchaseOrder.Text, tbCustomerId.Text), xmlReqFile);
                             else
                                 info = new RequestFileSaveInfo(string.Format("{0}_{1}.tclrq", "TLR_BI", tbPurchaseOrder.Text), xmlReqFile);
 
@@ -266,15 +266,15 @@ namespace Tc3LicReqGen
 
                             LicenseRequestHelper.BuildLicenseReqXml(GetCheckedTc3LicenseObjects(),
                                                                     tbPurchaseOrder.Text,
-                                                                    tbplatformId.Text,
-                                                                    tbVolumesystemId.Text,
-                                                                    tbcustomerId.Text,
+                                                                    tbPlatformId.Text,
+                                                                    tbVolumeSystemId.Text,
+                                                                    tbCustomerId.Text,
                                                                     tbCustomerComment.Text,
                                                                     out xmlReqFile);
                             RequestFileSaveInfo info = null;
 
-                            if (tbcustomerId.Text != null && tbcustomerId.Text != string.Empty)
-                                info = new RequestFileSaveInfo(string.Format("{0}_{1}_CI_{2}.tclrq", "TLR_BI", tbPurchaseOrder.Text, tbcustomerId.Text), xmlReqFile);
+                            if (tbCustomerId.Text != null && tbCustomerId.Text != string.Empty)
+                                info = new RequestFileSaveInfo(string.Format("{0}_{1}_CI_{2}.tclrq", "TLR_BI", tbPurchaseOrder.Text, tbCustomerId.Text), xmlReqFile);
                             else
                                 info = new RequestFileSaveInfo(string.Format("{0}_{1}.tclrq", "TLR_BI", tbPurchaseOrder.Text), xmlReqFile);
 
@@ -365,9 +365,9 @@ namespace Tc3LicReqGen
 
                         // update gui with request data
                         tbPurchaseOrder.Text = standardpurchaseOrder;
-                        tbplatformId.Text = platformId;
-                        tbsystemId.Text = systemId.ToUpper();
-                        tbcustomerId.Text = customerId;
+                        tbPlatformId.Text = platformId;
+                        tbSystemId.Text = systemId.ToUpper();
+                        tbCustomerId.Text = customerId;
                         tbCustomerComment.Text = customerComment;
 
                         #region [-----updtate IsChecked-status in binding source-----]
@@ -446,9 +446,9 @@ namespace Tc3LicReqGen
 
                         // update gui with response data
                         tbPurchaseOrder.Text = standardpurchaseOrder;
-                        tbplatformId.Text = platformId;
-                        tbsystemId.Text = systemId.ToUpper();
-                        tbcustomerId.Text = customerId;
+                        tbPlatformId.Text = platformId;
+                        tbSystemId.Text = systemId.ToUpper();
+                        tbCustomerId.Text = customerId;
                         tbCustomerComment.Text = customerComment;
 
                         #region [-----update licensesBindingSource from response file-----]
@@ -696,9 +696,9 @@ namespace Tc3LicReqGen
 
         private void ResetSystemData()
             {
-                tbsystemId.Text = string.Empty;
+                tbSystemId.Text = string.Empty;
                 tbVolumeNo.Text = string.Empty;
-                tbplatformId.Text = string.Empty;           
+                tbPlatformId.Text = string.Empty;           
             }
 
         /* 
@@ -776,17 +776,17 @@ namespace Tc3LicReqGen
                     WriteLogMessage("Reading sytem information from license server finished.", LogMessageIcon.Info);
 
                     // write to gui
-                    tbsystemId.Text = system_id.ToString().ToUpper();
-                    tbplatformId.Text = platform_id.ToString();
+                    tbSystemId.Text = system_id.ToString().ToUpper();
+                    tbPlatformId.Text = platform_id.ToString();
 
                     if (volume)
                     {
-                        tbVolumesystemId.Text = volume_system_id.ToString().ToUpper();
+                        tbVolumeSystemId.Text = volume_system_id.ToString().ToUpper();
                         tbVolumeNo.Text = volume_number.ToString();
                     }
                     else
                     {
-                        tbVolumesystemId.Text = string.Empty;
+                        tbVolumeSystemId.Text = string.Empty;
                         tbVolumeNo.Text = string.Empty;
                     }
                 }
@@ -887,13 +887,13 @@ namespace Tc3LicReqGen
                 {
                     case ValidateInputReason.SaveRequestFile:
                     {
-                        if (tbsystemId.Text == string.Empty)
+                        if (tbSystemId.Text == string.Empty)
                         {
                             WriteLogMessage("TextBox \"System ID\" must not be empty.", LogMessageIcon.Warning);
                             res = false;
                         }
 
-                        if (tbplatformId.Text == string.Empty)
+                        if (tbPlatformId.Text == string.Empty)
                         {
                             WriteLogMessage("TextBox \"Platform Id\" must not be empty.", LogMessageIcon.Warning);
                             res = false;
@@ -909,13 +909,13 @@ namespace Tc3LicReqGen
 
                     case ValidateInputReason.SaveVolumeRequestFile:
                         {
-                            if (tbVolumesystemId.Text == string.Empty)
+                            if (tbVolumeSystemId.Text == string.Empty)
                             {
                                 WriteLogMessage("TextBox \"Volume System ID\" must not be empty.", LogMessageIcon.Warning);
                                 res = false;
                             }
 
-                            if (tbplatformId.Text == string.Empty)
+                            if (tbPlatformId.Text == string.Empty)
                             {
                                 WriteLogMessage("TextBox \"Platform Id\" must not be empty.", LogMessageIcon.Warning);
                                 res = false;
@@ -943,21 +943,21 @@ namespace Tc3LicReqGen
             #endregion
 
             // show volume system id controls
-            private void ShowVolumesystemIdControls()
+            private void ShowVolumeSystemIdControls()
             {
                 this.lblVolumeNo.Visible = true;
                 this.tbVolumeNo.Visible = true;
                 this.lblVolid.Visible = true;
-                this.tbVolumesystemId.Visible = true;
+                this.tbVolumeSystemId.Visible = true;
             }
 
             // hide volume system id controls
-            private void HideVolumesystemIdControls()
+            private void HideVolumeSystemIdControls()
             {
                 this.lblVolumeNo.Visible = false;
                 this.tbVolumeNo.Visible = false;
                 this.lblVolid.Visible = false;
-                this.tbVolumesystemId.Visible = false;
+                this.tbVolumeSystemId.Visible = false;
             }           
 
             private void EnableMainControls()

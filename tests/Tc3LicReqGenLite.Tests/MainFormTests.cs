@@ -65,7 +65,7 @@ namespace Tc3LicReqGenLite.Tests
         private static void AssertImported(MainForm form, string instances)
         {
             Assert.Equal(new[] { "PO-8", "60", VolumeSystemId.ToUpper(), "C8", "note" },
-                         new[] { "tbPurchaseOrder", "tbplatformId", "tbsystemId", "tbcustomerId", "tbCustomerComment" }.Select(name => Text(form, name)));
+                         new[] { "tbPurchaseOrder", "tbPlatformId", "tbSystemId", "tbCustomerId", "tbCustomerComment" }.Select(name => Text(form, name)));
             Assert.Equal(new[] { "TF6100 " + instances, "TF6250 -" }, Selected(form).Cast<Tc3License>().Select(l => l.OrderNo + " " + l.Instances));
             Assert.All(Licenses(form).Rows.Cast<DataGridViewRow>(), row => Assert.Equal(Color.LightGreen, row.DefaultCellStyle.BackColor));
         }
@@ -77,9 +77,9 @@ namespace Tc3LicReqGenLite.Tests
 
             MainForm form = Start();
 
-            Assert.Equal(SystemId.ToUpper(), Text(form, "tbsystemId"));
-            Assert.Equal("50", Text(form, "tbplatformId"));
-            Assert.Equal(VolumeSystemId.ToUpper(), Text(form, "tbVolumesystemId"));
+            Assert.Equal(SystemId.ToUpper(), Text(form, "tbSystemId"));
+            Assert.Equal("50", Text(form, "tbPlatformId"));
+            Assert.Equal(VolumeSystemId.ToUpper(), Text(form, "tbVolumeSystemId"));
             Assert.Equal("7", Text(form, "tbVolumeNo"));
 
             DataGridView grid = Licenses(form);
@@ -97,12 +97,12 @@ namespace Tc3LicReqGenLite.Tests
 
             Environment.SetEnvironmentVariable("TC_PLATFORMID", "90");
             Menu(form, "loadSystemDataToolStripMenuItem");
-            Assert.Equal("90", Text(form, "tbplatformId"));
+            Assert.Equal("90", Text(form, "tbPlatformId"));
 
             Environment.SetEnvironmentVariable("TC_SYSTEMID", null);
             Menu(form, "loadSystemDataToolStripMenuItem");
-            Assert.Equal("", Text(form, "tbsystemId"));
-            Assert.Equal("", Text(form, "tbplatformId"));
+            Assert.Equal("", Text(form, "tbSystemId"));
+            Assert.Equal("", Text(form, "tbPlatformId"));
             Assert.StartsWith("Reading sytem information from license server failed!", Log(form)[0]);
         }
 
@@ -146,7 +146,7 @@ namespace Tc3LicReqGenLite.Tests
         public void J6_VolumeSystemIdShowsFieldsAndGoesIntoRequest()
         {
             MainForm form = Start();
-            CheckBox volume = Field<CheckBox>(form, "checkBoxVolumesystemId");
+            CheckBox volume = Field<CheckBox>(form, "checkBoxVolumeSystemId");
 
             volume.Checked = true;
             Assert.True(Field<Control>(form, "tbVolumeNo").Visible);
@@ -157,7 +157,7 @@ namespace Tc3LicReqGenLite.Tests
             Assert.Equal("{" + VolumeSystemId.ToUpper() + "}", Read(request, "SystemId"));
 
             // an empty Volume System ID logs a warning and writes nothing
-            SetText(form, "tbVolumesystemId", "");
+            SetText(form, "tbVolumeSystemId", "");
             Field<Button>(form, "btnSaveLicenseRequest").PerformClick();
             Assert.Equal("TextBox \"Volume System ID\" must not be empty.", Log(form)[0]);
 
@@ -173,7 +173,7 @@ namespace Tc3LicReqGenLite.Tests
             Tick(form, 0, true);
             Licenses(form).Rows[0].Cells[1].Value = "3";
             SetText(form, "tbPurchaseOrder", "4711");
-            SetText(form, "tbcustomerId", "C1");
+            SetText(form, "tbCustomerId", "C1");
 
             XmlDocument request = new XmlDocument();
             request.Load(Path.Combine(Save(form), "TLR_BI_4711_CI_C1.tclrq"));
