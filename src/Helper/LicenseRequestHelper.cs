@@ -105,7 +105,7 @@ namespace Tc3LicReqGenLite.Helper
             xmlRoot.AppendChild(targetInfo);
         }
 
-        public static void BuildLicenseReqXml(Tc3License[] licenses, string licenseId, string platformId, string systemId, string customerId, string customerComment, out XmlDocument licenseRequestXml)
+        public static void BuildLicenseReqXml(Tc3License[] licenses, string purchaseOrder, string platformId, string systemId, string customerId, string customerComment, out XmlDocument licenseRequestXml)
         {
             licenseRequestXml = null;
 
@@ -124,7 +124,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseInfo.AppendChild(systemIdNode);
 
             XmlNode poNode = document.CreateNode(XmlNodeType.Element, "PurchaseOrder", "");
-            XmlCDataSection poCData = document.CreateCDataSection(licenseId);
+            XmlCDataSection poCData = document.CreateCDataSection(purchaseOrder);
             poNode.AppendChild(poCData);
             licenseInfo.AppendChild(poNode);
 
@@ -186,7 +186,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseRequestXml = document;
         }
 
-        public static void BuildRestoreLicenseReqXml(string licenseId, string platformId, string systemId, string customerId, string customerComment, out XmlDocument licenseRequestXml)
+        public static void BuildRestoreLicenseReqXml(string purchaseOrder, string platformId, string systemId, string customerId, string customerComment, out XmlDocument licenseRequestXml)
         {
             licenseRequestXml = null;
 
@@ -288,7 +288,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseInfo.AppendChild(systemIdNode);
 
             XmlNode poNode = document.CreateNode(XmlNodeType.Element, "PurchaseOrder", "");
-            XmlCDataSection poCData = document.CreateCDataSection(licenseId);
+            XmlCDataSection poCData = document.CreateCDataSection(purchaseOrder);
             poNode.AppendChild(poCData);
             licenseInfo.AppendChild(poNode);
 

@@ -95,14 +95,14 @@ namespace Tc3LicReqGenLite.Helper
             failedTmcFiles = failed.ToArray();
         }
 
-        public static void ImportLicenseRequestFile(string path, out Tc3License[] licenses, out string licenseId,
+        public static void ImportLicenseRequestFile(string path, out Tc3License[] licenses, out string purchaseOrder,
                                                out string systemId, out string platformId, out string customerId,
                                                out string customerComment)
         {
             try
             {
                 licenses = null;
-                licenseId = null;
+                purchaseOrder = null;
                 systemId = null;
                 platformId = null;
                 customerId = null;
@@ -124,7 +124,7 @@ namespace Tc3LicReqGenLite.Helper
                 systemId = nodeSystemId.FirstChild.Value;
                 systemId = systemId.Remove(systemId.Length - 1, 1);
                 systemId = systemId.Remove(0, 1);
-                licenseId = nodePurchaseOrder.FirstChild.Value;
+                purchaseOrder = nodePurchaseOrder.FirstChild.Value;
                 platformId = attributeLevel.Value;
 
                 XmlNode nodeCustomOrder = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomOrder");
@@ -167,14 +167,14 @@ namespace Tc3LicReqGenLite.Helper
             }
         }
 
-        public static void ImportLicenseResponseFile(string path, out Tc3License[] licenses, out string licenseId,
+        public static void ImportLicenseResponseFile(string path, out Tc3License[] licenses, out string purchaseOrder,
                                                out string systemId, out string platformId, out string customerId,
                                                out string customerComment)
         {
             try
             {
                 licenses = null;
-                licenseId = null;
+                purchaseOrder = null;
                 systemId = null;
                 platformId = null;
                 customerId = null;
@@ -196,7 +196,7 @@ namespace Tc3LicReqGenLite.Helper
                 systemId = nodeSystemId.FirstChild.Value;
                 systemId = systemId.Remove(systemId.Length - 1, 1);
                 systemId = systemId.Remove(0, 1);
-                licenseId = nodePurchaseOrder.FirstChild.Value;
+                purchaseOrder = nodePurchaseOrder.FirstChild.Value;
                 platformId = attributeLevel.Value;
 
                 XmlNode nodeCustomOrder = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomOrder");

@@ -48,7 +48,7 @@ namespace Tc3LicReqGen
             this.tbPurchaseOrder = new System.Windows.Forms.TextBox();
             this.tbPlatformId = new System.Windows.Forms.TextBox();
             this.lblPlatformId = new System.Windows.Forms.Label();
-            this.lblTcLicid = new System.Windows.Forms.Label();
+            this.lblPurchaseOrder = new System.Windows.Forms.Label();
             this.lblSystemId = new System.Windows.Forms.Label();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.label4 = new System.Windows.Forms.Label();
@@ -167,7 +167,7 @@ namespace Tc3LicReqGen
             this.tabPage1.Controls.Add(this.tbPurchaseOrder);
             this.tabPage1.Controls.Add(this.tbPlatformId);
             this.tabPage1.Controls.Add(this.lblPlatformId);
-            this.tabPage1.Controls.Add(this.lblTcLicid);
+            this.tabPage1.Controls.Add(this.lblPurchaseOrder);
             this.tabPage1.Controls.Add(this.lblSystemId);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
@@ -279,14 +279,14 @@ namespace Tc3LicReqGen
             this.lblPlatformId.TabIndex = 22;
             this.lblPlatformId.Text = "Level";
             // 
-            // lblTcLicid
+            // lblPurchaseOrder
             // 
-            this.lblTcLicid.AutoSize = true;
-            this.lblTcLicid.Location = new System.Drawing.Point(3, 71);
-            this.lblTcLicid.Name = "lblTcLicid";
-            this.lblTcLicid.Size = new System.Drawing.Size(81, 13);
-            this.lblTcLicid.TabIndex = 23;
-            this.lblTcLicid.Text = "Purchase Order";
+            this.lblPurchaseOrder.AutoSize = true;
+            this.lblPurchaseOrder.Location = new System.Drawing.Point(3, 71);
+            this.lblPurchaseOrder.Name = "lblPurchaseOrder";
+            this.lblPurchaseOrder.Size = new System.Drawing.Size(81, 13);
+            this.lblPurchaseOrder.TabIndex = 23;
+            this.lblPurchaseOrder.Text = "Purchase Order";
             // 
             // lblSystemId
             // 
@@ -686,7 +686,7 @@ namespace Tc3LicReqGen
 
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Label lblSystemId;
-        private System.Windows.Forms.Label lblTcLicid;
+        private System.Windows.Forms.Label lblPurchaseOrder;
         private System.Windows.Forms.TextBox tbSystemId;
         private System.Windows.Forms.Label lblPlatformId;
         private System.Windows.Forms.TextBox tbPlatformId;

@@ -304,7 +304,7 @@ namespace Tc3LicReqGen
                 {
                     try
                     {
-                        if (isOpen) Invoke(new InvokeEnableMainControlDelegate(DisableMainControls)); // visual system
+                        if (isOpen) Invoke(new InvokeDisableMainControlDelegate(DisableMainControls)); // visual system
 
                         // [v]1.0.0.0 allow response file on local system, 
                         // [v]1.0.0.0 activate it and restore original state
@@ -348,7 +348,7 @@ namespace Tc3LicReqGen
                         ResetDataGridViews();
 
                         Tc3License[] checkedTc3Licenses = null;
-                        String standardpurchaseOrder = null;
+                        String purchaseOrder = null;
                         String platformId = null;
                         String systemId = null;
                         String customerId = null;
@@ -357,14 +357,14 @@ namespace Tc3LicReqGen
                         // import license request file                        
                         Tc3LicenseInfo.ImportLicenseRequestFile(filename,
                                                                 out checkedTc3Licenses,
-                                                                out standardpurchaseOrder,
+                                                                out purchaseOrder,
                                                                 out systemId,
                                                                 out platformId,
                                                                 out customerId,
                                                                 out customerComment);
 
                         // update gui with request data
-                        tbPurchaseOrder.Text = standardpurchaseOrder;
+                        tbPurchaseOrder.Text = purchaseOrder;
                         tbPlatformId.Text = platformId;
                         tbSystemId.Text = systemId.ToUpper();
                         tbCustomerId.Text = customerId;
@@ -429,7 +429,7 @@ namespace Tc3LicReqGen
                         ResetDataGridViews();
 
                         Tc3License[] checkedTc3Licenses = null;
-                        String standardpurchaseOrder = null;
+                        String purchaseOrder = null;
                         String platformId = null;
                         String systemId = null;
                         String customerId = null;
@@ -438,14 +438,14 @@ namespace Tc3LicReqGen
                         // import license response file                        
                         Tc3LicenseInfo.ImportLicenseResponseFile(filename,
                                                                  out checkedTc3Licenses,
-                                                                 out standardpurchaseOrder,
+                                                                 out purchaseOrder,
                                                                  out systemId,
                                                                  out platformId,
                                                                  out customerId,
                                                                  out customerComment);
 
                         // update gui with response data
-                        tbPurchaseOrder.Text = standardpurchaseOrder;
+                        tbPurchaseOrder.Text = purchaseOrder;
                         tbPlatformId.Text = platformId;
                         tbSystemId.Text = systemId.ToUpper();
                         tbCustomerId.Text = customerId;
@@ -514,7 +514,7 @@ namespace Tc3LicReqGen
             {
                 try
                 {
-                    if (isOpen) Invoke(new InvokeEnableMainControlDelegate(DisableMainControls)); // visual system
+                    if (isOpen) Invoke(new InvokeDisableMainControlDelegate(DisableMainControls)); // visual system
 
                     About aboutForm = new About();
                     aboutForm.ShowDialog(this);
