@@ -12,7 +12,7 @@ namespace Tc3LicReqGenLite.Helper
             LogMessage messageX = (LogMessage)x;
             LogMessage messageY = (LogMessage)y;
 
-            int res = messageX.Sortid.CompareTo(messageY.Sortid);
+            int res = messageX.SortId.CompareTo(messageY.SortId);
 
             if (messageX.ListView != null && messageX.ListView.Sorting == SortOrder.Descending)
             {

@@ -107,7 +107,7 @@ namespace Tc3LicReqGenLite.Helper
         }
 
         // TwinCAT3 sets its location in the environment variable TWINCAT3DIR
-        public static void LoadTwincat3Directroy()
+        public static void LoadTwincat3Directory()
         {
             string directory = Environment.GetEnvironmentVariable("TWINCAT3DIR");
 

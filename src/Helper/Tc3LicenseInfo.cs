@@ -137,7 +137,7 @@ namespace Tc3LicReqGenLite.Helper
                 {
                     customerComment = nodeCustomComment.FirstChild.Value;
                 }
-                XmlNodeList nodeLicenses = doc.SelectNodes("/TcLicenseInfo/LicenseInfo/License");//须加LicenseInfo。
+                XmlNodeList nodeLicenses = doc.SelectNodes("/TcLicenseInfo/LicenseInfo/License"); // LicenseInfo must be part of the path
 
                 List<Tc3License> licenseList = new List<Tc3License>();
                 for (int i = 0; i < nodeLicenses.Count; i++)

@@ -15,7 +15,7 @@ namespace Tc3LicReqGenLite.Model
         }
 
         // order of the message in the log
-        public int Sortid
+        public int SortId
         {
             get
             {

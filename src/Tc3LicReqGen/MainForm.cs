@@ -124,7 +124,7 @@ namespace Tc3LicReqGen
                 // try to load twincat 3 directory
                 try
                 {
-                    SystemInfo.LoadTwincat3Directroy();
+                    SystemInfo.LoadTwincat3Directory();
                     WriteLogMessage(string.Format("TwinCAT3 location: \"{0}\".", SystemInfo.Twincat3Directory), LogMessageIcon.Info);
                 }
                 catch (Exception)
@@ -764,25 +764,25 @@ namespace Tc3LicReqGen
             {
                 try
                 {
-                    Guid system_id;
-                    ushort platform_id;
+                    Guid systemId;
+                    ushort platformId;
 
                     bool volume = false;
-                    Guid volume_system_id;
-                    int volume_number;
+                    Guid volumeSystemId;
+                    int volumeNumber;
 
-                    SystemInfo.Read(out system_id, out platform_id, out volume, out volume_system_id, out volume_number);
+                    SystemInfo.Read(out systemId, out platformId, out volume, out volumeSystemId, out volumeNumber);
 
                     WriteLogMessage("Reading sytem information from license server finished.", LogMessageIcon.Info);
 
                     // write to gui
-                    tbSystemId.Text = system_id.ToString().ToUpper();
-                    tbPlatformId.Text = platform_id.ToString();
+                    tbSystemId.Text = systemId.ToString().ToUpper();
+                    tbPlatformId.Text = platformId.ToString();
 
                     if (volume)
                     {
-                        tbVolumeSystemId.Text = volume_system_id.ToString().ToUpper();
-                        tbVolumeNo.Text = volume_number.ToString();
+                        tbVolumeSystemId.Text = volumeSystemId.ToString().ToUpper();
+                        tbVolumeNo.Text = volumeNumber.ToString();
                     }
                     else
                     {
@@ -1031,7 +1031,7 @@ namespace Tc3LicReqGen
                 private void WriteLogMessage(string message, LogMessageIcon icon)
                 {
                     LogMessage logMessage = new LogMessage(message, icon);
-                    logMessage.Sortid = LvLog.Items.Count;
+                    logMessage.SortId = LvLog.Items.Count;
                     LvLog.Items.Add(logMessage);
 
                     LvLog.AutoResizeColumn(2, ColumnHeaderAutoResizeStyle.ColumnContent); // resize message column width

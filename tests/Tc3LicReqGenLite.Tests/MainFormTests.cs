@@ -264,7 +264,7 @@ namespace Tc3LicReqGenLite.Tests
             Assert.Equal((int)LogMessageIcon.Warning, newest.ImageIndex);
             Assert.InRange(DateTime.Parse(newest.SubItems[1].Text), DateTime.Now.AddMinutes(-1), DateTime.Now);
             Assert.Equal("Reading sytem information from license server finished.", log.Items[log.Items.Count - 1].SubItems[2].Text);
-            Assert.Equal(log.Items.Cast<LogMessage>().Select(m => m.Sortid).OrderByDescending(id => id), log.Items.Cast<LogMessage>().Select(m => m.Sortid));
+            Assert.Equal(log.Items.Cast<LogMessage>().Select(m => m.SortId).OrderByDescending(id => id), log.Items.Cast<LogMessage>().Select(m => m.SortId));
         }
 
         [Fact]
