@@ -172,7 +172,7 @@ namespace Tc3LicReqGenLite.Helper
                 if(license.CanHaveMultipleInstances)
                 {
                     XmlNode instancesNode = document.CreateNode(XmlNodeType.Element, "Instances", "");
-                    instancesNode.InnerXml = license.Instances.ToString();
+                    instancesNode.InnerXml = license.Instances;
                     licenseNode.AppendChild(instancesNode);
                 }
                 
@@ -357,7 +357,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseNode.AppendChild(nameNode);
 
             XmlNode instancesNode = document.CreateNode(XmlNodeType.Element, "Instances", "");
-            instancesNode.InnerXml = volumeNumber.ToString();
+            instancesNode.InnerXml = volumeNumber;
             licenseNode.AppendChild(instancesNode);
 
             licenseInfo.AppendChild(licenseNode);
@@ -382,7 +382,7 @@ namespace Tc3LicReqGenLite.Helper
 
             XmlNode systemIdNode = document.CreateNode(XmlNodeType.Element, "SystemId", "");
             XmlAttribute attrLevel = document.CreateAttribute("Level");
-            attrLevel.Value = platformId.ToString();
+            attrLevel.Value = platformId;
             systemIdNode.Attributes.Append(attrLevel);
             systemIdNode.InnerXml = @"{" + systemId + @"}";
             licenseInfo.AppendChild(systemIdNode);
@@ -407,7 +407,7 @@ namespace Tc3LicReqGenLite.Helper
             licenseNode.AppendChild(nameNode);
 
             XmlNode instancesNode = document.CreateNode(XmlNodeType.Element, "Instances", "");
-            instancesNode.InnerXml = platformId.ToString();
+            instancesNode.InnerXml = platformId;
             licenseNode.AppendChild(instancesNode);
 
             licenseInfo.AppendChild(licenseNode);

@@ -63,14 +63,14 @@ namespace Tc3LicReqGen
                 {
                     if (!SystemInfo.TwinCAT3_TcAdsDll_Exists())
                     {
-                        System.Windows.Forms.MessageBox.Show("Missing TcAdsDll.dll!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("Missing TcAdsDll.dll!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         BeginInvoke(new MethodInvoker(Close)); // after Load: Mono can't show a form closed in Load
                         return;
                     }
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("Unexpected error!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Unexpected error!\nApplication will be closed!", "TwinCAT3 License Generator", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     BeginInvoke(new MethodInvoker(Close));
                     return;
                 }
@@ -91,10 +91,10 @@ namespace Tc3LicReqGen
                     Assembly asm = Assembly.GetExecutingAssembly();
 
                     // Get a list of the embedded file resource names.
-                    global::System.Drawing.Image error = global::System.Drawing.Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Error_16x16_72.png"));
-                    global::System.Drawing.Image warn = global::System.Drawing.Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Warning_16x16_72.png"));
-                    global::System.Drawing.Image info = global::System.Drawing.Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Info_16x16_72.png"));
-                    global::System.Drawing.Image blank = global::System.Drawing.Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Default_16x16_72.png"));
+                    Image error = Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Error_16x16_72.png"));
+                    Image warn = Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Warning_16x16_72.png"));
+                    Image info = Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Info_16x16_72.png"));
+                    Image blank = Image.FromStream(asm.GetManifestResourceStream("Tc3LicReqGenLite.Images.109_AllAnnotations_Default_16x16_72.png"));
 
                     ImageList imgList = new ImageList();
                     imgList.Images.Add(error);
@@ -510,7 +510,7 @@ namespace Tc3LicReqGen
 
             #region aboutToolStripMenuItem
 
-            private void aboutToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
+            private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
             {
                 try
                 {
@@ -666,7 +666,7 @@ namespace Tc3LicReqGen
                     {
                         LicenseActivationInfo info = (LicenseActivationInfo)e.Info;
 
-                        DialogResult res = System.Windows.Forms.MessageBox.Show("Restart TwinCAT3 system to activate and validate licenses?", "TwinCAT3 License Request Generator", MessageBoxButtons.OKCancel);
+                        DialogResult res = MessageBox.Show("Restart TwinCAT3 system to activate and validate licenses?", "TwinCAT3 License Request Generator", MessageBoxButtons.OKCancel);
 
                         if (res == DialogResult.OK)
                         {
