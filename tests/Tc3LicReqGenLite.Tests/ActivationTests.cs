@@ -35,12 +35,12 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J10_ActivateCopiesResponseRestartsTwinCatAndReportsLicenses()
+        public void ActivateCopiesResponseRestartsTwinCatAndReportsLicenses()
         {
             MainForm form = Start();
-            string copy = Path.Combine(TwinCat3Dir, "Target", "License", "J10.tclrs");
+            string copy = Path.Combine(TwinCat3Dir, "Target", "License", "Response.tclrs");
 
-            Activate(form, NewFile("J10.tclrs", Response), "OK");
+            Activate(form, NewFile("Response.tclrs", Response), "OK");
             Assert.False(Enabled(form));
             WaitFor(() => Enabled(form));
 
@@ -56,18 +56,18 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J10_CancelOnRestartLogsThatRestartIsNeeded()
+        public void CancelOnRestartLogsThatRestartIsNeeded()
         {
             MainForm form = Start();
 
-            Activate(form, NewFile("J10.tclrs", Response), "Cancel");
+            Activate(form, NewFile("Response.tclrs", Response), "Cancel");
 
             Assert.Equal("A TwinCAT system restart has to be performed to activate and validate the licenses.", Log(form)[0]);
             Assert.True(Enabled(form));
         }
 
         [Fact]
-        public void J10_EmptyPathOrNoXmlLogsAndEnablesControls()
+        public void EmptyPathOrNoXmlLogsAndEnablesControls()
         {
             MainForm form = Start();
             bool stayedOpen = false;
@@ -84,7 +84,7 @@ namespace Tc3LicReqGenLite.Tests
             Assert.Equal("TextBox \"License Response File\" must not be empty.", Log(form)[0]);
             Assert.True(Enabled(form));
 
-            string noXml = NewFile("J10.tclrs", "no xml");
+            string noXml = NewFile("Response.tclrs", "no xml");
             Activate(form, noXml, null);
 
             Assert.Equal(string.Format("Reading license response file \"{0}\" failed!", noXml), Log(form)[0]);
@@ -93,7 +93,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J13_ClosingWindowEndsRunningValidation()
+        public void ClosingWindowEndsRunningValidation()
         {
             MainForm form = Start();
             Tc3LicenseManager manager = Field<Tc3LicenseManager>(form, "licMgr");

@@ -27,7 +27,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J14_BuildRestoreLicenseRequestHoldsCustomerDataAndNoLicense()
+        public void BuildRestoreLicenseRequestHoldsCustomerDataAndNoLicense()
         {
             XmlDocument request;
             LicenseRequestHelper.BuildRestoreLicenseReqXml("PO-1", "50", "ABC", "C1", "note", out request);
@@ -39,7 +39,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J14_BuildCommandRequestsCarryVolumeAndPlatformAsInstances()
+        public void BuildCommandRequestsCarryVolumeAndPlatformAsInstances()
         {
             XmlDocument volume;
             XmlDocument platform;
@@ -53,7 +53,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J14_TryGetLicenseInfoFromResponseReadsLicensesOrFails()
+        public void TryGetLicenseInfoFromResponseReadsLicensesOrFails()
         {
             Tc3License[] licenses;
 
@@ -64,7 +64,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J14_RequestContainsLicenseMissingInResponse()
+        public void RequestContainsLicenseMissingInResponse()
         {
             Assert.True(LicenseFileHelper.RequestContainsLicenseMissingInResponse(LicenseFile("A", "B"), LicenseFile("B")));
             Assert.False(LicenseFileHelper.RequestContainsLicenseMissingInResponse(LicenseFile("A", "B"), LicenseFile("B", "A", "C")));
@@ -72,7 +72,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J15_ListViewExRaisesScrollingOnScrollMessagesOnly()
+        public void ListViewExRaisesScrollingOnScrollMessagesOnly()
         {
             using (ListViewEx list = new ListViewEx())
             {

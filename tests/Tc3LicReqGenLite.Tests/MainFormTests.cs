@@ -71,9 +71,9 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J1_StartShowsSystemDataAndTmcLicenses()
+        public void StartShowsSystemDataAndTmcLicenses()
         {
-            PutTmc("J1.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
 
             MainForm form = Start();
 
@@ -91,7 +91,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J3_LoadSystemDataRereadsAndLogsFailure()
+        public void LoadSystemDataRereadsAndLogsFailure()
         {
             MainForm form = Start();
 
@@ -107,23 +107,23 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J4_LoadLicenseDataRereadsTmcFilesAndLogsBrokenOne()
+        public void LoadLicenseDataRereadsTmcFilesAndLogsBrokenOne()
         {
             MainForm form = Start();
             Assert.Equal(0, Licenses(form).Rows.Count);
 
-            PutTmc("J4.tmc", Tmc);
-            PutTmc("J4broken.tmc", "<TcModuleClass><Licenses>");
+            PutTmc("Licenses.tmc", Tmc);
+            PutTmc("Broken.tmc", "<TcModuleClass><Licenses>");
             Menu(form, "loadLicenseDataToolStripMenuItem");
 
             Assert.Equal(2, Licenses(form).Rows.Count);
-            Assert.Contains(Log(form), message => message.EndsWith("J4broken.tmc\" was not parsed successfully."));
+            Assert.Contains(Log(form), message => message.EndsWith("Broken.tmc\" was not parsed successfully."));
         }
 
         [Fact]
-        public void J5_TickingLicenseMovesItToSelectedLicenses()
+        public void TickingLicenseMovesItToSelectedLicenses()
         {
-            PutTmc("J5.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
             MainForm form = Start();
             DataGridView grid = Licenses(form);
 
@@ -143,7 +143,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J6_VolumeSystemIdShowsFieldsAndGoesIntoRequest()
+        public void VolumeSystemIdShowsFieldsAndGoesIntoRequest()
         {
             MainForm form = Start();
             CheckBox volume = Field<CheckBox>(form, "checkBoxVolumeSystemId");
@@ -166,9 +166,9 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J7_SaveLicenseRequestWritesFileIntoChosenFolder()
+        public void SaveLicenseRequestWritesFileIntoChosenFolder()
         {
-            PutTmc("J7.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
             MainForm form = Start();
             Tick(form, 0, true);
             Licenses(form).Rows[0].Cells[1].Value = "3";
@@ -186,7 +186,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J7_EmptyPurchaseOrderLogsWarningAndWritesNothing()
+        public void EmptyPurchaseOrderLogsWarningAndWritesNothing()
         {
             MainForm form = Start();
 
@@ -198,25 +198,25 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J8_ImportRequestFileFillsFieldsAndTicksLicenses()
+        public void ImportRequestFileFillsFieldsAndTicksLicenses()
         {
-            PutTmc("J8.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
             MainForm form = Start();
 
-            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("J8.tclrq", LicenseFile("3")));
+            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("Request.tclrq", LicenseFile("3")));
 
             AssertImported(form, "3");
             Assert.Equal("Importing license request file finished.", Log(form)[0]);
         }
 
         [Fact]
-        public void J8_BrokenRequestFileLogsFailureAndUnticksAll()
+        public void BrokenRequestFileLogsFailureAndUnticksAll()
         {
-            PutTmc("J8.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
             MainForm form = Start();
             Tick(form, 0, true);
 
-            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("J8.tclrq", "<TcLicenseInfo />"));
+            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("Request.tclrq", "<TcLicenseInfo />"));
 
             Assert.Equal("Importing license request file failed!", Log(form)[0]);
             Assert.Empty(Selected(form));
@@ -224,19 +224,19 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J9_ImportResponseFileDividesInstancesByInstanceBase()
+        public void ImportResponseFileDividesInstancesByInstanceBase()
         {
-            PutTmc("J9.tmc", Tmc);
+            PutTmc("Licenses.tmc", Tmc);
             MainForm form = Start();
 
-            Import(form, "importLicenseResponseFileToolStripMenuItem", "License response file import", NewFile("J9.tclrs", LicenseFile("6")));
+            Import(form, "importLicenseResponseFileToolStripMenuItem", "License response file import", NewFile("Response.tclrs", LicenseFile("6")));
 
             AssertImported(form, "3");
             Assert.Equal("Importing license response file finished!", Log(form)[0]);
         }
 
         [Fact]
-        public void J11_HelpAboutShowsProductAndVersion()
+        public void HelpAboutShowsProductAndVersion()
         {
             MainForm form = Start();
             string[] shown = null;
@@ -253,7 +253,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J12_LogListsIconTimeAndTextNewestFirst()
+        public void LogListsIconTimeAndTextNewestFirst()
         {
             Environment.SetEnvironmentVariable("TWINCAT3DIR", null);
             MainForm form = Start();
@@ -268,7 +268,7 @@ namespace Tc3LicReqGenLite.Tests
         }
 
         [Fact]
-        public void J2_StartWithoutTcAdsDllShowsMissingBoxAndCloses()
+        public void StartWithoutTcAdsDllShowsMissingBoxAndCloses()
         {
             // the program's folder without libTcAdsDll.so, in an application domain of its own
             string folder = NewFolder();
