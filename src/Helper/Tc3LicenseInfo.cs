@@ -30,6 +30,7 @@ namespace Tc3LicReqGenLite.Helper
             List<Tc3License> licenseList = new List<Tc3License>();
             foreach (string tmcFile in tmcFiles)
             {
+                int licenseCount = licenseList.Count;
                 try
                 {
                     XmlDocument doc = new XmlDocument();
@@ -86,6 +87,7 @@ namespace Tc3LicReqGenLite.Helper
                 catch (Exception)
                 {
                     failed.Add(tmcFile);
+                    licenseList.RemoveRange(licenseCount, licenseList.Count - licenseCount); // drop what the failed file added
                     continue;
                 }
                 
@@ -130,12 +132,12 @@ namespace Tc3LicReqGenLite.Helper
                 XmlNode nodeCustomOrder = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomOrder");
                 if (nodeCustomOrder != null)
                 {
-                    customerId = nodeCustomOrder.FirstChild.Value;
+                    customerId = nodeCustomOrder.InnerText;
                 }
                 XmlNode nodeCustomComment = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomComment");
                 if (nodeCustomComment != null)
                 {
-                    customerComment = nodeCustomComment.FirstChild.Value;
+                    customerComment = nodeCustomComment.InnerText;
                 }
                 XmlNodeList nodeLicenses = doc.SelectNodes("/TcLicenseInfo/LicenseInfo/License"); // LicenseInfo must be part of the path
 
@@ -202,12 +204,12 @@ namespace Tc3LicReqGenLite.Helper
                 XmlNode nodeCustomOrder = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomOrder");
                 if (nodeCustomOrder != null)
                 {
-                    customerId = nodeCustomOrder.FirstChild.Value;
+                    customerId = nodeCustomOrder.InnerText;
                 }
                 XmlNode nodeCustomComment = doc.SelectSingleNode("/TcLicenseInfo/LicenseInfo/CustomComment");
                 if (nodeCustomComment != null)
                 {
-                    customerComment = nodeCustomComment.FirstChild.Value;
+                    customerComment = nodeCustomComment.InnerText;
                 }
                 XmlNodeList nodeLicenses = doc.SelectNodes("/TcLicenseInfo/LicenseInfo/License");
 

@@ -740,6 +740,9 @@ namespace Tc3LicReqGen
             // standard color
             dgwLicenses.Refresh();
 
+            // selected licenses are listed anew from the checked ones
+            selectedLicensesBindingSource.Clear();
+
             int n = 0;
             foreach (Tc3License tc3license in licensesBindingSource)
             {

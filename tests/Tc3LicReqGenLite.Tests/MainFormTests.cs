@@ -113,7 +113,7 @@ namespace Tc3LicReqGenLite.Tests
             Assert.Equal(0, Licenses(form).Rows.Count);
 
             PutTmc("Licenses.tmc", Tmc);
-            PutTmc("Broken.tmc", "<TcModuleClass><Licenses>");
+            PutTmc("Broken.tmc", Tmc.Replace("<License>", "<License Instances=\"x\">")); // fails at its second license
             Menu(form, "loadLicenseDataToolStripMenuItem");
 
             Assert.Equal(2, Licenses(form).Rows.Count);
@@ -207,6 +207,23 @@ namespace Tc3LicReqGenLite.Tests
 
             AssertImported(form, "3");
             Assert.Equal("Importing license request file finished.", Log(form)[0]);
+
+            OnDialog("License request file import", dialog => dialog.Close());
+            Menu(form, "importLicenseRequestFileToolStripMenuItem");
+            AssertImported(form, "3");
+        }
+
+        [Fact]
+        public void ImportsTakeEmptyCustomerIdAndComment()
+        {
+            PutTmc("Licenses.tmc", Tmc);
+            MainForm form = Start();
+            string file = LicenseFile("6").Replace("C8", "").Replace("note", "");
+
+            Import(form, "importLicenseRequestFileToolStripMenuItem", "License request file import", NewFile("Request.tclrq", file));
+            Assert.Equal("Importing license request file finished.", Log(form)[0]);
+            Import(form, "importLicenseResponseFileToolStripMenuItem", "License response file import", NewFile("Response.tclrs", file));
+            Assert.Equal("Importing license response file finished!", Log(form)[0]);
         }
 
         [Fact]
